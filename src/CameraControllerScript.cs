@@ -31,5 +31,13 @@ public class CameraControllerScript : MonoBehaviour
 
     public void MoveCamera()
     {
+        //flags and positions in the order of direction
+        CameraPositions positions = GetComponent<CameraPositions>();
+        bool[] flags = { positions.upB, positions.downB, positions.leftB, positions.rightB };
+        Vector3[] places = { positions.up, positions.down, positions.left, positions.right };
+        if (flags[(int)dir])
+        {
+            transform.position = places[(int)dir];
+        }
     }
 }

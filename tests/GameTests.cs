@@ -278,4 +278,27 @@ public class GameTests
         Frames(10);
         Assert.True(Engine.quit);
     }
+
+    [Fact]
+    public void CameraMovesToTheSetPositionOfItsDirection()
+    {
+        GameObject camera = new GameObject("Camera");
+        CameraControllerScript controller = camera.AddComponent<CameraControllerScript>();
+        CameraPositions positions = camera.AddComponent<CameraPositions>();
+        positions.rightB = true;
+        positions.right = new Vector3(16, 0);
+        positions.downB = true;
+        positions.down = new Vector3(0, -9);
+        positions.up = new Vector3(0, 9);
+
+        controller.dir = CameraControllerScript.direction.right;
+        controller.MoveCamera();
+        Assert.Equal(new Vector3(16, 0), camera.transform.position);
+        controller.dir = CameraControllerScript.direction.down;
+        controller.MoveCamera();
+        Assert.Equal(new Vector3(0, -9), camera.transform.position);
+        controller.dir = CameraControllerScript.direction.up;
+        controller.MoveCamera();
+        Assert.Equal(new Vector3(0, -9), camera.transform.position);
+    }
 }
