@@ -89,8 +89,9 @@ public class Enemy : MonoBehaviour
                             case typeOfEnemy.FireGooGoo:
                             {
                                 // FireGooGoo never chases. One step here moves it to attack, and
-                                // Shoot sends it back, so it alternates every step.
-                                ChangeBehaviour(states.attack);
+                                // Shoot sends it back, so it alternates every step until the
+                                // player leaves the room.
+                                ChangeBehaviour(roomNumber == playerScript.roomNum ? states.attack : states.idle);
                                 break;
                             }
                     }

@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour
             }
             
             //turns off all health
-            for (int i = 0; i < healthUI.Count - 1; i++)
+            for (int i = 0; i < healthUI.Count; i++)
             {
                 healthUI[i].SetActive(false);
             }

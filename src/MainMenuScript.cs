@@ -10,15 +10,14 @@ public class MainMenuScript : MonoBehaviour
 
     void Update()
     {
-        // GetButton is true on every held frame, so the click sound and the scene load repeat
-        // while the button is held.
-        if(Input.GetButton("Fire2"))
+        // GetButtonDown is true only on the frame of the press, so each press clicks once.
+        if(Input.GetButtonDown("Fire2"))
         {
             FindObjectOfType<AudioManagerScript>().PlayClip("ButtonClick");
             LoadLevel();
         }
         
-        if(Input.GetButton("Fire3"))
+        if(Input.GetButtonDown("Fire3"))
         {
             FindObjectOfType<AudioManagerScript>().PlayClip("ButtonClick");
             QuitGame();
