@@ -112,12 +112,12 @@ public class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator Lerp(GameObject lerpObject, Vector3 finalPos, float timeTaken)
     {
-        float lerpTimeStart;
-        lerpTimeStart = 0;
-        while (lerpTimeStart < timeTaken)
+        float elapsedTime;
+        elapsedTime = 0;
+        while (elapsedTime < timeTaken)
         {
-            lerpTimeStart += Time.deltaTime;
-            lerpObject.transform.position = Vector3.Lerp(lerpObject.transform.position, finalPos, lerpTimeStart/timeTaken);
+            elapsedTime += Time.deltaTime;
+            lerpObject.transform.position = Vector3.Lerp(lerpObject.transform.position, finalPos, elapsedTime/timeTaken);
             yield return 0;
         }
     }
